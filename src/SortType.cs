@@ -1,0 +1,12 @@
+namespace DrameTec.Combobox
+{
+    /// <summary>
+    /// The order in which the options are rendered.
+    /// </summary>
+    public enum SortType
+    {
+        None,
+        Asc,
+        Desc
+    }
+}
