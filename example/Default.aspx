@@ -5,33 +5,41 @@
     {
         if (!IsPostBack)
         {
-            Fruits.AddOption("apple", "Apple", "images/apple.gif", "A red fruit");
+            Fruits.AddOption("apple", "Apple", "images/red.gif", "A crisp fruit");
             Fruits.AddOption("pear", "Pear", null);
+            Fruits.AddOption("lime", "Lime", "images/green.gif", "A sour fruit");
+            Fruits.AddCustomOption(new Literal { Text = "<i>Picked today</i>" });
         }
     }
 
-    void Colors_Change(object sender, EventArgs e)
+    void Combobox_Change(object sender, EventArgs e)
     {
-        Changed.Text = "Changed to " + Colors.Text + " (" + Colors.Value + "), index " + Colors.SelectedIndex;
+        DrameTec.Combobox.Combobox combobox = (DrameTec.Combobox.Combobox)sender;
+        Changed.Text = combobox.ID + " changed to " + combobox.Text + " (" + combobox.Value + "), index " + combobox.SelectedIndex;
     }
 </script>
 <html>
 <head runat="server"><title>Combobox</title></head>
 <body>
 <form runat="server">
-    <dt:Combobox ID="Colors" runat="server" Width="200" OnChange="Colors_Change">
+    <p>Options in markup, with a custom option:</p>
+    <dt:Combobox ID="Colors" runat="server" OnChange="Combobox_Change">
         <Options>
             <dt:Option Value="r" Text="Red" Icon="images/red.gif" Tooltip="The colour of fire" />
-            <dt:Option Value="g" Text="Green" />
+            <dt:Option Value="g" Text="Green" Icon="images/green.gif" Tooltip="The colour of grass" />
             <dt:Option Value="b" Text="Blue" />
         </Options>
         <CustomOptions>
             <dt:Custom><b>More colours</b> on request</dt:Custom>
         </CustomOptions>
     </dt:Combobox>
-    <dt:Combobox ID="Fruits" runat="server" />
-    <asp:Label ID="Changed" runat="server" />
+    <p>Options added from code, posting back on each change:</p>
+    <dt:Combobox ID="Fruits" runat="server" AutoPostbackEnable="true" OnChange="Combobox_Change" />
+    <p><asp:Label ID="Changed" runat="server" EnableViewState="false" /></p>
     <input type="submit" value="Send" />
 </form>
+<p><a href="Layout.aspx">Columns, sorting and SelectedIndex</a> | <a href="DataBinding.aspx">Data binding</a> |
+   <a href="Style.aspx">FolderStyle</a> | <a href="Partial.aspx">UpdatePanel</a> | <a href="NoForm.aspx">Outside a form</a> |
+   <a href="Client.aspx">Client settings</a> | <a href="Ajax.aspx">AjaxMethod</a></p>
 </body>
 </html>
