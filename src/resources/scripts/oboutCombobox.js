@@ -287,7 +287,7 @@ oboutCombobox.prototype.o_type = function (deleting)
     }
     if (suggestion && !deleting)
     {
-        this.textbox.value = typed + suggestion.text.substring(typed.length);
+        this.textbox.value = suggestion.text;
         this.textbox.setSelectionRange(typed.length, this.textbox.value.length);
     }
     if (this.autoValidate && !deleting)
