@@ -27,12 +27,6 @@ http {
             fastcgi_param PATH_INFO "";
             fastcgi_param SCRIPT_FILENAME $site\$fastcgi_script_name;
         }
-        location /tests/ {
-            fastcgi_pass 127.0.0.1:$FCGI_PORT;
-            include /etc/nginx/fastcgi_params;
-            fastcgi_param PATH_INFO "";
-            fastcgi_param SCRIPT_FILENAME $pages/\$fastcgi_script_name;
-        }
     }
 }
 EOF

@@ -42,7 +42,6 @@ namespace DrameTec
             catch (Exception ex)
             {
                 context.Response.StatusCode = 500;
-                context.Response.TrySkipIisCustomErrors = true;
                 context.Response.Write(serializer.Serialize((ex.InnerException ?? ex).Message));
             }
         }

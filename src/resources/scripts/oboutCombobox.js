@@ -310,7 +310,9 @@ oboutCombobox.prototype.o_ajax = function (deleting)
         }
         if (request.status != 200)
         {
-            oboutCombobox.call(self.onAjaxError, JSON.parse(request.responseText));
+            var message = request.statusText;
+            try { message = JSON.parse(request.responseText); } catch (e) { }
+            oboutCombobox.call(self.onAjaxError, message);
             return;
         }
         self.o_renderOptions(JSON.parse(request.responseText));
