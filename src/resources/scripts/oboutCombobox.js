@@ -131,9 +131,10 @@ oboutCombobox.prototype.o_i2 = function ()
 };
 
 // Pairs o_m with o_K into the list of options in alphabetical order, and binds their cells.
+// The encoded values never look like array indexes, so o_m lists its keys in the order they were set.
 oboutCombobox.prototype.o_loadOptions = function ()
 {
-    var self = this, i = 0;
+    var i = 0;
     this.options = [];
     for (var key in this.o_m)
     {
