@@ -10,37 +10,31 @@ function oboutCombobox(id, value, text, innerWidth, width, autoCloseEnable, expa
                        validate, autoValidate, readOnly, enabled, mode, openOnSuggest, sort, alignContainer,
                        onClientKeyPress, onClientOpen, onClientClose, onAjaxError, ajaxMethod, valuesNumbers)
 {
+    // The server already renders the widths, rows, icons, sort order, mode and read-only textbox;
+    // each encoded value decodes by itself, so the values' numbers are not needed either.
     this.version = "2.0.1";
     this.id = id;
     this.value = value;
     this.text = text;
-    this.innerWidth = innerWidth;
-    this.width = width;
     this.autoCloseEnable = autoCloseEnable;
     this.expanded = expanded;
     this.cols = cols;
-    this.rowsNeeded = rowsNeeded;
     this.buttonDownOverUrl = buttonDownOverUrl;
     this.buttonUpOverUrl = buttonUpOverUrl;
     this.cssOption = cssOption;
     this.cssOptionOver = cssOptionOver;
     this.cssButton = cssButton;
     this.cssButtonOver = cssButtonOver;
-    this.cssOptionIcon = cssOptionIcon;
     this.validate = validate;
     this.autoValidate = autoValidate;
-    this.readOnly = readOnly;
     this.enabled = enabled;
-    this.mode = mode;
     this.openOnSuggest = openOnSuggest;
-    this.sort = sort;
     this.alignContainer = alignContainer;
     this.onClientKeyPress = onClientKeyPress;
     this.onClientOpen = onClientOpen;
     this.onClientClose = onClientClose;
     this.onAjaxError = onAjaxError;
     this.ajaxMethod = ajaxMethod;
-    this.valuesNumbers = valuesNumbers;
     this.onChange = null;
 
     // encoded option value -> option text, filled in alphabetical order of the texts
