@@ -22,6 +22,7 @@
         countries.Columns.Add("capital");
         countries.Rows.Add("fr", "France", "images/red.gif", "Paris");
         countries.Rows.Add("it", "Italy", "", "Rome");
+        countries.Rows.Add("es", "Spain", "images/red.gif?title=\"es\"", "Madrid");
 
         FromTable.DataSource = countries;
         FromTable.DataBind();
@@ -36,6 +37,9 @@
 
         FromArrayList.DataSource = new ArrayList { "North", "South" };
         FromArrayList.DataBind();
+
+        FromStrings.DataSource = new List<string> { "Up", "Down" };
+        FromStrings.DataBind();
 
         FromObjects.DataSource = new List<City> { new City { value = "osl", text = "Oslo" }, new City { value = "rig", text = "Riga" } };
         FromObjects.DataBind();
@@ -53,6 +57,8 @@
     <dt:Combobox ID="FromHashtable" runat="server" />
     <p>An ArrayList:</p>
     <dt:Combobox ID="FromArrayList" runat="server" />
+    <p>A list of strings:</p>
+    <dt:Combobox ID="FromStrings" runat="server" />
     <p>A list of objects:</p>
     <dt:Combobox ID="FromObjects" runat="server" />
 </form>

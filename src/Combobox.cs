@@ -1118,6 +1118,7 @@ namespace DrameTec.Combobox
                       !(retrievedData is DataView) &&
                       !(retrievedData is Hashtable) &&
                       !(retrievedData is ArrayList) &&
+                      !(retrievedData is System.Collections.Generic.IEnumerable<string>) &&
                       (retrievedData is System.Collections.ICollection))
             {
                 retrievedData = ConvertICollectionToDataView(retrievedData as System.Collections.ICollection);
@@ -1549,7 +1550,7 @@ namespace DrameTec.Combobox
                 }
                 try
                 {
-                    baseType = Activator.CreateInstance(baseType).GetType().BaseType;
+                    baseType = baseType.BaseType;
                 }
                 catch (Exception)
                 {
@@ -1883,6 +1884,12 @@ namespace DrameTec.Combobox
                     int iCurrentRowNumber = 0, iCurrentOptionIndex = 0, Counter = 0;
                     iRowsNeeded = iNumberOfRows; //used to populate the container width/height
 
+                    if (SelectedIndex >= 0 && SelectedIndex < Options.Count)
+                    {
+                        Value = Options[SelectedIndex].Value;
+                        Text = Options[SelectedIndex].Text;
+                    }
+
                     //sort methods
                     //sort alphabetically ascending or descending
                     if (Sort == SortType.Asc)
@@ -1890,12 +1897,6 @@ namespace DrameTec.Combobox
                         Options.Sort();
                     } else if (Sort == SortType.Desc) {
                         Options.SortDescending();
-                    }
-
-                    if (SelectedIndex >= 0 && SelectedIndex < Options.Count)
-                    {
-                        Value = Options[SelectedIndex].Value;
-                        Text = Options[SelectedIndex].Text;
                     }
                     
                     foreach (Option option in Options)
@@ -1925,7 +1926,7 @@ namespace DrameTec.Combobox
                         //check for icon for current option
                         if (option.Icon != string.Empty)
                         {
-                            sOptionIcon = "<img class=\"" + CSSOptionIcon + "\" src=\"" + option.Icon + "\" alt=\"\"/>";
+                            sOptionIcon = "<img class=\"" + CSSOptionIcon + "\" src=\"" + XMLCdataEncode(option.Icon) + "\" alt=\"\"/>";
                         }
 
                         //Option start
@@ -1962,7 +1963,7 @@ namespace DrameTec.Combobox
                             iCurrentRowNumber = 0;
                             Counter++;
                             iCurrentRowNumber = 0;
-                            iNumberOfRows = (int)System.Math.Ceiling((double)(Options.Count + (CustomOptions.Count - iCurrentOptionIndex)) / (this.Cols-Counter));							
+                            iNumberOfRows = (int)System.Math.Ceiling((double)(CustomOptions.Count - iCurrentOptionIndex) / (this.Cols-Counter));							
                         }
 
                         iCurrentRowNumber++;

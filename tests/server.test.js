@@ -23,12 +23,14 @@ test('options and custom options added from code render the same', async () => {
   assert.match(body, /id="ob_FruitsCustomOption0" ><i>Picked today<\/i><\/td>/);
 });
 
-test('data binding takes options from a DataTable, an IDataReader, a Hashtable, an ArrayList and a list of objects', async () => {
+test('data binding takes options from a DataTable, an IDataReader, a Hashtable, an ArrayList, a list of strings and a list of objects', async () => {
   const { body } = await get('DataBinding.aspx');
-  assert.deepStrictEqual(options(body, 'FromTable'), [['France', 'Paris', 'images/red.gif'], ['Italy', 'Rome', '']]);
-  assert.deepStrictEqual(options(body, 'FromReader'), [['France', '', ''], ['Italy', '', '']]);
+  assert.deepStrictEqual(options(body, 'FromTable'), [
+    ['France', 'Paris', 'images/red.gif'], ['Italy', 'Rome', ''], ['Spain', 'Madrid', 'images/red.gif?title=&quot;es&quot;']]);
+  assert.deepStrictEqual(options(body, 'FromReader'), [['France', '', ''], ['Italy', '', ''], ['Spain', '', '']]);
   assert.deepStrictEqual(options(body, 'FromHashtable'), [['Small', '', '']]);
   assert.deepStrictEqual(options(body, 'FromArrayList'), [['North', '', ''], ['South', '', '']]);
+  assert.deepStrictEqual(options(body, 'FromStrings'), [['Up', '', ''], ['Down', '', '']]);
   assert.deepStrictEqual(options(body, 'FromObjects'), [['Oslo', '', ''], ['Riga', '', '']]);
   // values reach the client: bound fields, dictionary keys, list positions and object properties
   for (const value of ["FromTable.o_m['1:fr']", "FromReader.o_m['1:it']", "FromHashtable.o_m['1:s']", "FromArrayList.o_m['1:1']", "FromObjects.o_m['1:rig']"]) {
@@ -45,6 +47,11 @@ test('Cols lays the options out in columns, Sort orders them, SelectedIndex choo
   assert.match(body, /new oboutCombobox\("Seasons","su", "Summer",/);
   // the client pairs each option, in alphabetical order, with its rendered cell
   assert.match(body, /Seasons\.o_m\['1:au'\]='Autumn';Seasons\.o_K\[0\]=3;/);
+
+  // an option picked from the sorted list stays the one chosen after the postback
+  const posted = await postBack('Layout.aspx', body, {
+    ob_PlanetsTextbox: 'Mercury', ob_PlanetsHidden: '1', ob_SeasonsTextbox: 'Summer', ob_SeasonsHidden: 'su' });
+  assert.match(posted, /new oboutCombobox\("Planets","1", "Mercury",/);
 });
 
 test('a postback sets Text, Value and SelectedIndex, raises Change, and keeps options added from code', async () => {
@@ -99,4 +106,9 @@ test('AjaxMethod on a page that does not derive from the AJAX page class ends in
   const { status, body } = await get('tests/AjaxOnPlainPage.aspx');
   assert.strictEqual(status, 500);
   assert.ok(body.includes('Your page class must inherit oboutAJAXPage in order to use the Ajax loading feature.'));
+
+  // an abstract page class between the page and the AJAX page class is passed through
+  const derived = await get('tests/AjaxOnAbstractBase.aspx');
+  assert.strictEqual(derived.status, 200);
+  assert.ok(derived.body.includes('Cities = new oboutCombobox('));
 });

@@ -1,0 +1,4 @@
+// An abstract page class between a page and the AJAX page class.
+public abstract class AbstractAjaxPage : DrameTec.oboutAJAXPage
+{
+}
