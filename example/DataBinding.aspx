@@ -50,7 +50,11 @@
 <body>
 <form runat="server">
     <p>A DataTable:</p>
-    <dt:Combobox ID="FromTable" runat="server" DataField_Value="code" DataField_Text="name" DataField_Icon="flag" DataField_Tooltip="capital" />
+    <dt:Combobox ID="FromTable" runat="server" DataField_Value="code" DataField_Text="name" DataField_Icon="flag" DataField_Tooltip="capital">
+        <CustomOptions>
+            <dt:Custom>More countries soon</dt:Custom>
+        </CustomOptions>
+    </dt:Combobox>
     <p>An IDataReader:</p>
     <dt:Combobox ID="FromReader" runat="server" DataField_Value="code" DataField_Text="name" />
     <p>A Hashtable:</p>

@@ -1472,14 +1472,15 @@ namespace DrameTec.Combobox
         /// </summary>
         private void deserializeCollection()
         {
-            // We only want to load this collection from viewstate once
-            if (ViewState["ComboboxOptions"] == null || _items != null) {
+            // We only want to load this collection from viewstate once, and not over the options declared in markup
+            if (ViewState["ComboboxOptions"] == null || (_items != null && _items.Count > 0)) {
                 return;
             }
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml((string)ViewState["ComboboxOptions"]);
+            bool bCustomFromMarkup = _customItems != null && _customItems.Count > 0;
 
             if (doc.DocumentElement.HasChildNodes)
             {
@@ -1493,7 +1494,7 @@ namespace DrameTec.Combobox
                                   nodes[i].Attributes.GetNamedItem("icon").Value.ToString(),
                                   nodes[i].Attributes.GetNamedItem("tooltip").Value.ToString());
                     }
-                    else
+                    else if (!bCustomFromMarkup)
                     {
                         Literal customHtml = new Literal();
                         customHtml.Text = nodes[i].InnerText.ToString();

@@ -36,6 +36,11 @@ test('data binding takes options from a DataTable, an IDataReader, a Hashtable, 
   for (const value of ["FromTable.o_m['1:fr']", "FromReader.o_m['1:it']", "FromHashtable.o_m['1:s']", "FromArrayList.o_m['1:1']", "FromObjects.o_m['1:rig']"]) {
     assert.ok(body.includes(value), value);
   }
+
+  // after a postback the bound options come back from the view state, beside the custom option from markup, once
+  const posted = await postBack('DataBinding.aspx', body, {});
+  assert.deepStrictEqual(options(posted, 'FromTable').map((o) => o[0]), ['France', 'Italy', 'Spain']);
+  assert.deepStrictEqual(posted.match(/id="ob_FromTableCustomOption\d+"/g), ['id="ob_FromTableCustomOption0"']);
 });
 
 test('Cols lays the options out in columns, Sort orders them, SelectedIndex chooses the one handed to the client', async () => {
