@@ -1549,14 +1549,7 @@ namespace DrameTec.Combobox
                 {
                     return true;
                 }
-                try
-                {
-                    baseType = baseType.BaseType;
-                }
-                catch (Exception)
-                {
-                    return false;
-                }
+                baseType = baseType.BaseType;
             }
             return false;
         }
