@@ -1070,9 +1070,8 @@ namespace DrameTec.Combobox
                         }
                         _isDesignTimeRenderChecked = true;
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        ex = null;
                         _isDesignTimeRender = false;
                     }
                 }
@@ -1255,14 +1254,12 @@ namespace DrameTec.Combobox
                     {
                         _dr[p.Name] = p.GetValue(item);
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         if (p.GetValue(item) == null)
                         {
                             _dr[p.Name] = DBNull.Value;
                         }
-                        if (ex != null)
-                        { ex = null; }
                     }
                 }
                 _dt.Rows.Add(_dr);
