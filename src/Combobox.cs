@@ -1486,15 +1486,15 @@ namespace DrameTec.Combobox
                 {
                     if (nodes[i].Attributes.GetNamedItem("value") != null)
                     {
-                        AddOption(nodes[i].Attributes.GetNamedItem("value").Value.ToString(),
-                                  nodes[i].Attributes.GetNamedItem("text").Value.ToString(),
-                                  nodes[i].Attributes.GetNamedItem("icon").Value.ToString(),
-                                  nodes[i].Attributes.GetNamedItem("tooltip").Value.ToString());
+                        AddOption(nodes[i].Attributes.GetNamedItem("value").Value,
+                                  nodes[i].Attributes.GetNamedItem("text").Value,
+                                  nodes[i].Attributes.GetNamedItem("icon").Value,
+                                  nodes[i].Attributes.GetNamedItem("tooltip").Value);
                     }
                     else if (!bCustomFromMarkup)
                     {
                         Literal customHtml = new Literal();
-                        customHtml.Text = nodes[i].InnerText.ToString();
+                        customHtml.Text = nodes[i].InnerText;
                         AddCustomOption(customHtml);
                     }
                 }
