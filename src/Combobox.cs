@@ -1834,14 +1834,12 @@ namespace DrameTec.Combobox
                 oWriter.Write("<td class=\"ob_cbButtonContainer\" align=\"right\"" + (Mode == ComboboxMode.Textbox ? " style=\"display: none;\"" : "") + "><div class=\"ob_cbButtonContainer\">");
 
                 //Add Image buttons
-                ButtonDown.ID = "ob_" + sComboboxId + "ButtonDown";
                 ButtonDown.Src = ImagesURL_ArrowButtonDown;
                 ButtonDown.Attributes["class"] = CSSButton;
                 ButtonDown.RenderControl(oWriter);
 
                 if (!this.IsDesignTimeRender)
                 {
-                    ButtonUp.ID = "ob_" + sComboboxId + "ButtonUp";
                     ButtonUp.Src = ImagesURL_ArrowButtonUp;
                     ButtonUp.Attributes["style"] = "display: none;";
                     ButtonUp.Attributes["class"] = CSSButton;
@@ -1855,7 +1853,6 @@ namespace DrameTec.Combobox
                 oWriter.Write("</table></td></tr><tr><td>");
                 //end creating the main table
 
-                iRowsNeeded = 0;
                 if (!this.IsDesignTimeRender)
                 {
 
@@ -1953,7 +1950,6 @@ namespace DrameTec.Combobox
                             }
                             iCurrentRowNumber = 0;
                             Counter++;
-                            iCurrentRowNumber = 0;
                             iNumberOfRows = (int)System.Math.Ceiling((double)(CustomOptions.Count - iCurrentOptionIndex) / (this.Cols-Counter));							
                         }
 
