@@ -1865,7 +1865,7 @@ namespace DrameTec.Combobox
                     oWriter.Write("<div id=\"ob_" + sComboboxId + "Container\" style=\"overflow:auto;position:absolute;display:none; width:" + InnerWidth + "px; " + sCustomHeight + "\" class=\"" + CSSContainer + "\" onclick=\"event.cancelBubble=true;if(event.stopPropagation) {event.stopPropagation();}\">");
 
                     //start creating the Options/CustomOptions table
-                    int iNumberOfRows = (int)System.Math.Ceiling(((double)this.Options.Count + (double)this.CustomOptions.Count) / this.Cols);
+                    int iNumberOfRows = (int)System.Math.Ceiling(((double)this.Options.Count + this.CustomOptions.Count) / this.Cols);
 
                     oWriter.Write("<table class=\"ob_cbTables\" cellpadding=\"0\" cellspacing=\"0\" width=\"100%\"><tr><td valign=\"top\">"
                                 + "<table class=\"ob_cbTables\" cellpadding=\"0\" cellspacing=\"0\" width=\"100%\"><tbody>");
